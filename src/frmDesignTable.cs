@@ -278,7 +278,7 @@ namespace AccessDBGenerator
         /// Maps the grid's type text ("/" or "_" form, case-insensitive) to the ADOX type;
         /// AutoNumber is stored as an integer with autoIncrement set to true.
         /// </summary>
-        private ADOX.DataTypeEnum TypeFromName(string colDataType, out bool autoIncrement)
+        internal static ADOX.DataTypeEnum TypeFromName(string colDataType, out bool autoIncrement)
         {
             autoIncrement = false;
             switch ((frmMain.DataTypes)Enum.Parse(typeof(frmMain.DataTypes), colDataType.Replace("/", "_"), true))
@@ -555,7 +555,7 @@ namespace AccessDBGenerator
         /// Reserved types give a fixed name, a stored type and a size; Text gives size 20 only; all
         /// other types give size 0 and no name or type, so callers keep what the row has.
         /// </summary>
-        private void GetTypeValues(string dataType, out string name, out string colType, out int? size)
+        internal static void GetTypeValues(string dataType, out string name, out string colType, out int? size)
         {
             colType = null;
             name = null;
