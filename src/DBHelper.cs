@@ -247,13 +247,13 @@ namespace AccessDBGenerator
                     }
                     copyColNamesString.Append(String.Format("[{0}]", col.Name));
                 }
-                // The same bracketed list serves both the target and the SELECT, so a renamed
-                // column looks for its new name in the original table.
+                // The SELECT reads the original names, in the same order, so a renamed column takes
+                // its values from the column it replaces.
                 String commandString = String.Format(
                     "INSERT INTO [{0}] ({1}) SELECT {2} FROM [{3}]",
                     tempTableName,
                     copyColNamesString.ToString(),
-                    copyColNamesString.ToString(),
+                    "[" + String.Join("],[", fieldsSorted) + "]",
                     currentTable.Name
                 );
                 ADODB.Connection cnn = (ADODB.Connection)currentCatalog.ActiveConnection;

@@ -43,8 +43,10 @@ namespace AccessDBGenerator
             this.showTableDataToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.renameTableToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
             this.copyTableToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.addNewColumnToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.contextMenuStripEditColumn = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.deleteColumnToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.editColumnToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.contextMenuStripEditView = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.editViewToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.showDataToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -142,9 +144,10 @@ namespace AccessDBGenerator
             this.deleteTableToolStripMenuItem,
             this.showTableDataToolStripMenuItem,
             this.renameTableToolStripMenuItem1,
-            this.copyTableToolStripMenuItem});
+            this.copyTableToolStripMenuItem,
+            this.addNewColumnToolStripMenuItem});
             this.contextMenuStripNewColumn.Name = "contextMenuStrip2";
-            this.contextMenuStripNewColumn.Size = new System.Drawing.Size(163, 114);
+            this.contextMenuStripNewColumn.Size = new System.Drawing.Size(163, 136);
             // 
             // editTableToolStripMenuItem1
             // 
@@ -181,12 +184,27 @@ namespace AccessDBGenerator
             this.copyTableToolStripMenuItem.Text = "Copy Table";
             this.copyTableToolStripMenuItem.Click += new System.EventHandler(this.copyTableToolStripMenuItem_Click);
             // 
+            // addNewColumnToolStripMenuItem
+            // 
+            this.addNewColumnToolStripMenuItem.Name = "addNewColumnToolStripMenuItem";
+            this.addNewColumnToolStripMenuItem.Size = new System.Drawing.Size(162, 22);
+            this.addNewColumnToolStripMenuItem.Text = "Add New Column";
+            this.addNewColumnToolStripMenuItem.Click += new System.EventHandler(this.addNewColumnToolStripMenuItem_Click);
+            // 
             // contextMenuStripEditColumn
             // 
             this.contextMenuStripEditColumn.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.editColumnToolStripMenuItem,
             this.deleteColumnToolStripMenuItem});
             this.contextMenuStripEditColumn.Name = "contextMenuStrip3";
-            this.contextMenuStripEditColumn.Size = new System.Drawing.Size(154, 26);
+            this.contextMenuStripEditColumn.Size = new System.Drawing.Size(154, 48);
+            // 
+            // editColumnToolStripMenuItem
+            // 
+            this.editColumnToolStripMenuItem.Name = "editColumnToolStripMenuItem";
+            this.editColumnToolStripMenuItem.Size = new System.Drawing.Size(153, 22);
+            this.editColumnToolStripMenuItem.Text = "Edit Column";
+            this.editColumnToolStripMenuItem.Click += new System.EventHandler(this.editColumnToolStripMenuItem_Click);
             // 
             // deleteColumnToolStripMenuItem
             // 
@@ -278,5 +296,7 @@ namespace AccessDBGenerator
         private System.Windows.Forms.ToolStripMenuItem renameTableToolStripMenuItem1;
         private System.Windows.Forms.ToolStripMenuItem copyTableToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem deleteViewToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem addNewColumnToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem editColumnToolStripMenuItem;
     }
 }

@@ -249,7 +249,7 @@ namespace AccessDBGenerator
             {
                 currentTable.Columns.Delete(currentColumn.Name);
                 currentTable.Columns.Refresh();
-                treeViewDbExplorer.Nodes.Remove(currentNode);
+                currentNode.Remove();
             }
         }
 
@@ -287,7 +287,7 @@ namespace AccessDBGenerator
             {
                 currentCatalog.Tables.Delete(currentTable.Name);
                 currentCatalog.Tables.Refresh();
-                treeViewDbExplorer.Nodes.Remove(currentNode);
+                currentNode.Remove();
             }
         }
 
@@ -634,7 +634,7 @@ namespace AccessDBGenerator
             {
                 currentCatalog.Views.Delete(currentView.Name);
                 currentCatalog.Views.Refresh();
-                treeViewDbExplorer.Nodes.Remove(currentNode);
+                currentNode.Remove();
             }
         }
         #endregion

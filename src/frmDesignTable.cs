@@ -468,6 +468,15 @@ namespace AccessDBGenerator
                                 // Passed by ref so currentTable refers to the replacement table
                                 // afterwards.
                                 DBHelper.ReplaceTable(CurrentCatalog, ref currentTable, tempName);
+
+                                // The row then shows the column as it now is.
+                                visualyChangingRowElement = true;
+                                e.Row["ColName"] = replacedName;
+                                if (srcColDataSize != null)
+                                {
+                                    e.Row["ColDataSize"] = srcColDataSize.Value;
+                                }
+                                visualyChangingRowElement = false;
                             }
                             break;
                         case "DefaultValue":
@@ -930,16 +939,14 @@ namespace AccessDBGenerator
         }
 
         /// <summary>
-        /// Putting the type into the new-row cell and then moving focus away commits the row, which
-        /// runs the same path as a typed row.
+        /// Putting the type into a new row and then adding it to the grid's table runs the same path
+        /// as a typed row; Mono's grid throws when its new-row cell is given a value from code.
         /// </summary>
         void AppendRow(frmMain.DataTypes type)
         {
-            int row = dataGridView1.NewRowIndex;
-            dataGridView1.CurrentCell = dataGridView1["ColDataType", row];
-            dataGridView1.BeginEdit(false);
-            dataGridView1["ColDataType", row].Value = type;
-            btnAddMissingReserved.Select();
+            ColumnsTemplateDs.DataColumsTableRow row = columnsTemplateDs.DataColumsTable.NewDataColumsTableRow();
+            row.ColDataType = type.ToString();
+            columnsTemplateDs.DataColumsTable.AddDataColumsTableRow(row);
         }
 
         private void dataGridView1_CellValueChanged(object sender, DataGridViewCellEventArgs e)

@@ -306,6 +306,7 @@ namespace ADOX
 
         public void Append(object item, DataTypeEnum type = DataTypeEnum.adVarWChar, int definedSize = 0)
         {
+            List<Column> columns = Items;
             Column column = item as Column ?? new Column { Name = item.ToString() };
             column.Type = type;
             column.DefinedSize = definedSize;
@@ -321,7 +322,7 @@ namespace ADOX
             {
                 Appended(column);
             }
-            Items.Add(column);
+            columns.Add(column);
         }
 
         /// <summary>A deleted column leaves the key and the indexes that held it.</summary>
