@@ -87,7 +87,124 @@ namespace AccessDBGenerator.Tests
                     "Please specify the valid table name.",
                     "Table with name 'Orders' already exists. Specify new Table Name."
                 }, h.Messages);
-                Assert.Equal(new[] { "Orders" }, h.Reopened().Tables.Cast<ADOX.Table>().Where(t => t.Type == "TABLE").Select(t => t.Name));
+                Assert.Equal(new[] { "Orders" }, UserTables(h.Reopened()));
+            }
+        }
+
+        static string[] UserTables(ADOX.Catalog catalog)
+        {
+            return catalog.Tables.Cast<ADOX.Table>().Where(t => t.Type == "TABLE").Select(t => t.Name).ToArray();
+        }
+
+        [Fact]
+        public void EditTableChangesColumnsInPlaceOrByACopyKeepsTheRowsAndOkPutsTheCopyInPlace()
+        {
+            using (Harness h = WithOrders())
+            {
+                h.Menu("Tables/Orders", "Edit Table", designer =>
+                {
+                    Assert.Equal(true, Harness.Row(designer, "Id")["PK"]);
+                    Assert.Equal(true, Harness.Row(designer, "Item")["Indexed"]);
+                    Harness.Row(designer, "Item")["ColName"] = "Product";
+                    Harness.Row(designer, "Product")["ColDataSize"] = 40;
+                    Harness.Row(designer, "Qty")["ColDataType"] = "Issue";
+                    Harness.Row(designer, "Issue")["AllowNull"] = true;
+                    Harness.Row(designer, "Id").Delete();
+                    Harness.Get<Button>(designer, "btnSave").PerformClick();
+                }, Ok);
+
+                Assert.Equal(new[] { "No primary key set." }, h.Messages);
+                Assert.Equal(new[] { "Product (VarWChar)", "Issue (Integer)" }, h.Children("Tables/Orders"));
+                ADOX.Catalog reopened = h.Reopened();
+                Assert.Equal(new[] { "Orders" }, UserTables(reopened));
+                ADOX.Table orders = reopened.Tables["Orders"];
+                Assert.Equal(40, orders.Columns["Product"].DefinedSize);
+                Assert.Equal(false, orders.Columns["Issue"].Properties["Nullable"].Value);
+                Assert.Equal(0, orders.Keys.Count);
+                Assert.Equal(new[] { "Product_IDX" }, orders.Indexes.Cast<ADOX.Index>().Select(i => i.Name));
+                Assert.Equal(new[] { "Pen|3", "Ink|5" }, h.Data("Orders").Rows.Cast<System.Data.DataRow>().Select(r => r[0] + "|" + r[1]));
+            }
+        }
+
+        [Fact]
+        public void EditTableCancelDropsTheCopy()
+        {
+            using (Harness h = WithOrders())
+            {
+                h.Menu("Tables/Orders", "Edit Table", designer =>
+                {
+                    Harness.Row(designer, "Qty").Delete();
+                    Harness.Get<Button>(designer, "btnCancel").PerformClick();
+                });
+
+                Assert.Equal(new[] { "Orders" }, UserTables(h.Reopened()));
+                Assert.Equal(3, h.Reopened().Tables["Orders"].Columns.Count);
+            }
+        }
+
+        [Fact]
+        public void CopyTableKeepsColumnsKeyIndexesAndRowsAndRefusesATakenName()
+        {
+            using (Harness h = WithOrders())
+            {
+                h.Menu("Tables/Orders", "Copy Table", Harness.Type("txtNewName", " ", "btnOK"));
+                h.Menu("Tables/Orders", "Copy Table", Harness.Type("txtNewName", "Orders", "btnOK"), Ok);
+                h.Menu("Tables/Orders", "Copy Table", Harness.Type("txtNewName", "Archive", "btnOK"));
+
+                Assert.Equal(new[] { "Table with this name 'Orders' already exists!" }, h.Messages);
+                Assert.Equal(new[] { "Archive", "Orders" }, h.Children("Tables"));
+                ADOX.Table archive = h.Reopened().Tables["Archive"];
+                Assert.Equal(new[] { "Id", "Item", "Qty" }, archive.Columns.Cast<ADOX.Column>().Select(c => c.Name));
+                Assert.Equal("Id", archive.Keys["PrimaryKey"].Columns[0].Name);
+                Assert.Contains("Item_IDX", archive.Indexes.Cast<ADOX.Index>().Select(i => i.Name));
+                Assert.Equal(2, h.Data("Archive").Rows.Count);
+            }
+        }
+
+        [Fact]
+        public void RenameTableKeepsItsRowsAndRefusesATakenName()
+        {
+            using (Harness h = WithOrders())
+            {
+                h.Menu("Tables/Orders", "Rename Table", Harness.Type("txtNewName", "Orders", "btnOK"), Ok);
+                h.Menu("Tables/Orders", "Rename Table", Harness.Type("txtNewName", "Sales", "btnOK"));
+
+                Assert.Equal(new[] { "Table with this name 'Orders' already exists!" }, h.Messages);
+                Assert.Equal(new[] { "Sales" }, UserTables(h.Reopened()));
+                Assert.Equal(new[] { "Id (Integer)", "Item (VarWChar)", "Qty (Integer)" }, h.Children("Tables/Sales"));
+                Assert.Equal(2, h.Data("Sales").Rows.Count);
+            }
+        }
+
+        [Fact]
+        public void DeleteColumnAndDeleteTableAskFirstThenLeaveFileAndTree()
+        {
+            using (Harness h = WithOrders())
+            {
+                h.Menu("Tables/Orders/Item (VarWChar)", "Delete Column", Harness.Press(DialogResult.No));
+                h.Menu("Tables/Orders/Item (VarWChar)", "Delete Column", Yes);
+
+                Assert.Equal(new[] { "Id (Integer)", "Qty (Integer)" }, h.Children("Tables/Orders"));
+                Assert.Equal(new[] { "Id", "Qty" }, h.Reopened().Tables["Orders"].Columns.Cast<ADOX.Column>().Select(c => c.Name));
+                Assert.Equal(2, h.Data("Orders").Rows.Count);
+
+                h.Menu("Tables/Orders", "Delete Table", Yes);
+                Assert.Empty(h.Children("Tables"));
+                Assert.Empty(UserTables(h.Reopened()));
+            }
+        }
+
+        [Fact]
+        public void ShowTableDataListsTheRows()
+        {
+            using (Harness h = WithOrders())
+            {
+                h.Menu("Tables/Orders", "Show Table Data");
+
+                frmShowData form = Application.OpenForms.OfType<frmShowData>().Single();
+                System.Data.DataTable data = (System.Data.DataTable)Harness.Get<DataGridView>(form, "dataGridView1").DataSource;
+                Assert.Equal(new[] { "Id", "Item", "Qty" }, data.Columns.Cast<System.Data.DataColumn>().Select(c => c.ColumnName));
+                Assert.Equal(new object[] { 2L, "Ink", 5L }, data.Rows[1].ItemArray);
             }
         }
     }
