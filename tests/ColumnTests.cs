@@ -10,9 +10,7 @@ namespace AccessDBGenerator.Tests
         static Harness WithOrders()
         {
             Harness h = new Harness();
-            ADOX.Table orders = new ADOX.Table();
-            orders.Name = "Orders";
-            h.Catalog.Tables.Append(orders);
+            ADOX.Table orders = h.AppendTable("Orders");
             orders.Columns.Append("Item", ADOX.DataTypeEnum.adVarWChar, 20);
             h.Load(false);
             return h;

@@ -50,6 +50,15 @@ namespace AccessDBGenerator.Tests
             Call(Main, "LoadDatabase", FilePath, create);
         }
 
+        /// <summary>Appends an empty table to the catalog through ADOX, as the program does.</summary>
+        public ADOX.Table AppendTable(string name)
+        {
+            ADOX.Table table = new ADOX.Table();
+            table.Name = name;
+            Catalog.Tables.Append(table);
+            return table;
+        }
+
         public ADOX.Catalog Reopened()
         {
             return DBHelper.ConnectToMDB(FilePath);

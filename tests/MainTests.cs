@@ -13,9 +13,7 @@ namespace AccessDBGenerator.Tests
                 Assert.Empty(h.Children("Tables"));
                 Assert.Empty(h.Children("Views"));
 
-                ADOX.Table table = new ADOX.Table();
-                table.Name = "Orders";
-                h.Catalog.Tables.Append(table);
+                ADOX.Table table = h.AppendTable("Orders");
                 table.Columns.Append("Item", ADOX.DataTypeEnum.adVarWChar, 20);
                 table.Columns.Append("Qty", ADOX.DataTypeEnum.adInteger, 0);
 

@@ -13,9 +13,7 @@ namespace AccessDBGenerator.Tests
         static Harness WithView()
         {
             Harness h = new Harness();
-            ADOX.Table orders = new ADOX.Table();
-            orders.Name = "Orders";
-            h.Catalog.Tables.Append(orders);
+            ADOX.Table orders = h.AppendTable("Orders");
             orders.Columns.Append("Item", ADOX.DataTypeEnum.adVarWChar, 20);
             orders.Columns.Append("Qty", ADOX.DataTypeEnum.adInteger, 0);
             h.Execute("INSERT INTO [Orders] ([Item], [Qty]) VALUES ('Pen', 3)");
