@@ -16,13 +16,7 @@ namespace ADODB
 
         public void Open(string connectionString, string userId, string password, int options)
         {
-            string path = DataSource(connectionString);
-            if (!File.Exists(path))
-            {
-                throw new FileNotFoundException("Could not find file '" + path + "'.");
-            }
-            Db = new SqliteConnection("Data Source=" + path);
-            Db.Open();
+            Db = OpenFile(connectionString);
             // The catalog keeps what SQLite cannot hold (the column properties, key and index
             // names) in two tables of its own; table renames leave views as they were written.
             Execute("PRAGMA legacy_alter_table=ON;" +
@@ -53,6 +47,19 @@ namespace ADODB
                 command.Parameters.AddWithValue("@p" + i, values[i] ?? DBNull.Value);
             }
             return command;
+        }
+
+        /// <summary>Opens the SQLite file named by "Data Source=", which must exist.</summary>
+        internal static SqliteConnection OpenFile(string connectionString)
+        {
+            string path = DataSource(connectionString);
+            if (!File.Exists(path))
+            {
+                throw new FileNotFoundException("Could not find file '" + path + "'.");
+            }
+            SqliteConnection db = new SqliteConnection("Data Source=" + path);
+            db.Open();
+            return db;
         }
 
         internal static string DataSource(string connectionString)

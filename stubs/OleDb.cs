@@ -3,7 +3,6 @@
 // place (warning CS0436). Only the members the program calls; they read the SQLite file that the
 // ADOX and ADODB stand-ins keep.
 using System;
-using System.IO;
 using Mono.Data.Sqlite;
 
 namespace System.Data.OleDb
@@ -30,13 +29,7 @@ namespace System.Data.OleDb
 
         public void Open()
         {
-            string path = ADODB.Connection.DataSource(connectionString);
-            if (!File.Exists(path))
-            {
-                throw new FileNotFoundException("Could not find file '" + path + "'.");
-            }
-            Db = new SqliteConnection("Data Source=" + path);
-            Db.Open();
+            Db = ADODB.Connection.OpenFile(connectionString);
         }
 
         public void Close()
