@@ -56,6 +56,9 @@ namespace AccessDBGenerator
 
         private ADOX.Column changingItem = null;
 
+        // Mono's DataGridView mishandles the new-row line of a bound grid; see the OnMono handlers.
+        private static readonly bool isMono = Type.GetType("Mono.Runtime") != null;
+
         private System.ComponentModel.IContainer components = null;
 
         #endregion
@@ -88,6 +91,9 @@ namespace AccessDBGenerator
 
         private void LoadData()
         {
+            // Mono's grid shows one row too few after rows are added in code while it has a
+            // new-row line, so the line is hidden until they are in.
+            dataGridView1.AllowUserToAddRows = !isMono;
             foreach (string typeName in Enum.GetNames(typeof(frmMain.DataTypes)))
             {
                 int id = Convert.ToInt32(Enum.Parse(typeof(frmMain.DataTypes), typeName, true));
@@ -185,6 +191,16 @@ namespace AccessDBGenerator
             columnsTemplateDs.DataColumsTable.DataColumsTableRowDeleting += DataColumsTable_DataColumsTableRowDeleting;
             columnsTemplateDs.DataColumsTable.DataColumsTableRowChanging += DataColumsTable_DataColumsTableRowChanging;
             columnsTemplateDs.DataColumsTable.DataColumsTableRowChanged += DataColumsTable_DataColumsTableRowChanged;
+            if (isMono)
+            {
+                dataGridView1.AllowUserToAddRows = true;
+                columnsTemplateDs.DataColumsTable.RowChanging += DataColumsTable_RowChangingOnMono;
+                columnsTemplateDs.DataColumsTable.RowChanged += DataColumsTable_RowChangedOnMono;
+                dataGridView1.CellEnter += dataGridView1_CellEnterOnMono;
+                dataGridView1.MouseDown += dataGridView1_MouseDownOnMono;
+                dataGridView1.Leave += dataGridView1_LeaveOnMono;
+                dataGridView1.EditingControlShowing += dataGridView1_EditingControlShowingOnMono;
+            }
         }
 
         void DataColumsTable_DataColumsTableRowChanged(object sender, ColumnsTemplateDs.DataColumsTableRowChangeEvent e)
@@ -946,8 +962,143 @@ namespace AccessDBGenerator
         {
             ColumnsTemplateDs.DataColumsTableRow row = columnsTemplateDs.DataColumsTable.NewDataColumsTableRow();
             row.ColDataType = type.ToString();
+            // As in LoadData, Mono's grid shows every added row only without its new-row line.
+            dataGridView1.AllowUserToAddRows = !isMono;
             columnsTemplateDs.DataColumsTable.AddDataColumsTableRow(row);
+            dataGridView1.AllowUserToAddRows = true;
         }
+
+        #region new-row line under Mono
+
+        /// <summary>
+        /// The line being typed into the new-row line: an AddNew row of the grid's view, still
+        /// Detached; null when there is none.
+        /// </summary>
+        private DataRowView NewRowView()
+        {
+            int count = dataColumsTableBindingSource.Count;
+            DataRowView last = count > 0 ? dataColumsTableBindingSource[count - 1] as DataRowView : null;
+            return last != null && last.IsNew ? last : null;
+        }
+
+        /// <summary>
+        /// The new-row line is the grid's row past the last row of its list.
+        /// </summary>
+        private bool OnNewRowLine()
+        {
+            return dataGridView1.CurrentCell != null && dataGridView1.CurrentCell.RowIndex >= dataColumsTableBindingSource.Count;
+        }
+
+        /// <summary>
+        /// Creates the line being typed in with its values, or drops it while it has no name.
+        /// Mono's grid does this neither on a click on a row header nor when it loses focus.
+        /// </summary>
+        private void EndNewRowOnMono()
+        {
+            if (NewRowView() == null)
+            {
+                return;
+            }
+            dataGridView1.EndEdit();
+            DataRowView row = NewRowView();
+            if (row == null)
+            {
+                return;
+            }
+            if (string.IsNullOrEmpty(row["ColName"].ToString().Trim()))
+            {
+                dataColumsTableBindingSource.CancelEdit();
+            }
+            else
+            {
+                dataColumsTableBindingSource.EndEdit();
+            }
+        }
+
+        /// <summary>
+        /// Mono's grid starts a row itself on entering the new-row line, in a way that commits it
+        /// empty at once; it is kept from doing so (it asks AllowNew), and the row is started once
+        /// the grid has settled.
+        /// </summary>
+        private void dataGridView1_CellEnterOnMono(object sender, DataGridViewCellEventArgs e)
+        {
+            if (OnNewRowLine() == false)
+            {
+                return;
+            }
+            dataColumsTableBindingSource.RaiseListChangedEvents = false;
+            dataColumsTableBindingSource.AllowNew = false;
+            dataColumsTableBindingSource.RaiseListChangedEvents = true;
+            BeginInvoke(new MethodInvoker(StartNewRowOnMono));
+        }
+
+        private void StartNewRowOnMono()
+        {
+            dataColumsTableBindingSource.ResetAllowNew();
+            if (OnNewRowLine() == false)
+            {
+                return;
+            }
+            int column = dataGridView1.CurrentCell.ColumnIndex;
+            EndNewRowOnMono();
+            dataColumsTableBindingSource.CurrencyManager.AddNew();
+            // Ending the last line resets the grid's rows, and with them the column clicked.
+            dataGridView1.CurrentCell = dataGridView1[column, dataColumsTableBindingSource.Count - 1];
+        }
+
+        /// <summary>
+        /// A click above the line being typed in leaves it: it is ended before the grid moves.
+        /// </summary>
+        private void dataGridView1_MouseDownOnMono(object sender, MouseEventArgs e)
+        {
+            DataRowView row = NewRowView();
+            if (row != null)
+            {
+                DataGridView.HitTestInfo hit = dataGridView1.HitTest(e.X, e.Y);
+                if (hit.RowIndex >= 0 && hit.RowIndex < dataColumsTableBindingSource.Count - 1)
+                {
+                    EndNewRowOnMono();
+                }
+            }
+        }
+
+        private void dataGridView1_LeaveOnMono(object sender, EventArgs e)
+        {
+            EndNewRowOnMono();
+        }
+
+        /// <summary>
+        /// Mono's type list opens on the type last picked in any row, and ending the edit writes
+        /// what it shows into the cell; it is set to the cell's own type first.
+        /// </summary>
+        private void dataGridView1_EditingControlShowingOnMono(object sender, DataGridViewEditingControlShowingEventArgs e)
+        {
+            ComboBox types = e.Control as ComboBox;
+            if (types != null)
+            {
+                types.SelectedValue = dataGridView1.CurrentCell.Value;
+            }
+        }
+
+        /// <summary>
+        /// Mono's view tells of the line being typed in a second time when it is added to the
+        /// table, and the grid would show a second row for it; the grid does not hear of it.
+        /// </summary>
+        private void DataColumsTable_RowChangingOnMono(object sender, DataRowChangeEventArgs e)
+        {
+            DataRowView row = NewRowView();
+            if (e.Action == DataRowAction.Add && row != null && row.Row == e.Row)
+            {
+                dataColumsTableBindingSource.RaiseListChangedEvents = false;
+            }
+        }
+
+        private void DataColumsTable_RowChangedOnMono(object sender, DataRowChangeEventArgs e)
+        {
+            dataColumsTableBindingSource.RaiseListChangedEvents = true;
+        }
+
+        #endregion
 
         private void dataGridView1_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {

@@ -89,6 +89,11 @@ namespace ADOX
                     while (reader.Read())
                     {
                         string name = reader.GetString(0);
+                        if (name.Trim() == "")
+                        {
+                            // As Jet, a column without a name is refused.
+                            throw new ArgumentException("A column must have a name.");
+                        }
                         string type = ((DataTypeEnum)reader.GetInt32(1)).ToString().Substring(2);
                         string definition = Quote(name) + " " + type + (type.EndsWith("Char") || type == "Binary" ? "(" + reader.GetInt32(2) + ")" : "");
                         definition += Convert.ToBoolean(reader.GetValue(3)) ? "" : " NOT NULL";
