@@ -982,14 +982,6 @@ namespace AccessDBGenerator
         }
 
         /// <summary>
-        /// The new-row line is the grid's row past the last row of its list.
-        /// </summary>
-        private bool OnNewRowLine()
-        {
-            return dataGridView1.CurrentCell != null && dataGridView1.CurrentCell.RowIndex >= dataColumsTableBindingSource.Count;
-        }
-
-        /// <summary>
         /// Creates the line being typed in with its values, or drops it while it has no name.
         /// Mono's grid does this neither on a click on a row header nor when it loses focus.
         /// </summary>
@@ -1016,33 +1008,27 @@ namespace AccessDBGenerator
         }
 
         /// <summary>
-        /// Mono's grid starts a row itself on entering the new-row line, in a way that commits it
-        /// empty at once; it is kept from doing so (it asks AllowNew), and the row is started once
-        /// the grid has settled.
+        /// Mono's grid starts a row itself on entering the new-row line (the row past the last
+        /// of its list), in a way that commits it empty at once; it is kept from doing so (it asks
+        /// AllowNew), and the row is started in the column entered once the grid has settled.
         /// </summary>
         private void dataGridView1_CellEnterOnMono(object sender, DataGridViewCellEventArgs e)
         {
-            if (OnNewRowLine() == false)
+            if (e.RowIndex < dataColumsTableBindingSource.Count)
             {
                 return;
             }
             dataColumsTableBindingSource.RaiseListChangedEvents = false;
             dataColumsTableBindingSource.AllowNew = false;
             dataColumsTableBindingSource.RaiseListChangedEvents = true;
-            BeginInvoke(new MethodInvoker(StartNewRowOnMono));
+            BeginInvoke(new Action<int>(StartNewRowOnMono), e.ColumnIndex);
         }
 
-        private void StartNewRowOnMono()
+        private void StartNewRowOnMono(int column)
         {
             dataColumsTableBindingSource.ResetAllowNew();
-            if (OnNewRowLine() == false)
-            {
-                return;
-            }
-            int column = dataGridView1.CurrentCell.ColumnIndex;
             EndNewRowOnMono();
             dataColumsTableBindingSource.CurrencyManager.AddNew();
-            // Ending the last line resets the grid's rows, and with them the column clicked.
             dataGridView1.CurrentCell = dataGridView1[column, dataColumsTableBindingSource.Count - 1];
         }
 
