@@ -58,6 +58,7 @@ namespace AccessDBGenerator
 
         // Mono's DataGridView mishandles the new-row line of a bound grid; see the OnMono handlers.
         private static readonly bool isMono = Type.GetType("Mono.Runtime") != null;
+        private bool sameValueOnMono = false;
 
         private System.ComponentModel.IContainer components = null;
 
@@ -194,6 +195,7 @@ namespace AccessDBGenerator
             if (isMono)
             {
                 dataGridView1.AllowUserToAddRows = true;
+                columnsTemplateDs.DataColumsTable.ColumnChanging += DataColumsTable_ColumnChangingOnMono;
                 columnsTemplateDs.DataColumsTable.RowChanging += DataColumsTable_RowChangingOnMono;
                 columnsTemplateDs.DataColumsTable.RowChanged += DataColumsTable_RowChangedOnMono;
                 dataGridView1.CellEnter += dataGridView1_CellEnterOnMono;
@@ -328,6 +330,12 @@ namespace AccessDBGenerator
             // Set while the code itself writes into a row, so those writes are not treated as user
             // edits and do not re-enter the schema logic below.
             if (visualyChangingRowElement == true)
+            {
+                return;
+            }
+            // Mono's grid writes a cell's value back whenever its edit ends; the same value is no
+            // change (an opened and closed type list would otherwise reset a Text size to 20).
+            if (sameValueOnMono)
             {
                 return;
             }
@@ -1064,6 +1072,11 @@ namespace AccessDBGenerator
             {
                 types.SelectedValue = dataGridView1.CurrentCell.Value;
             }
+        }
+
+        private void DataColumsTable_ColumnChangingOnMono(object sender, DataColumnChangeEventArgs e)
+        {
+            sameValueOnMono = Equals(e.Row[e.Column], e.ProposedValue);
         }
 
         /// <summary>

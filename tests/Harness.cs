@@ -163,38 +163,98 @@ namespace AccessDBGenerator.Tests
             return form => form.DialogResult = result;
         }
 
+        /// <summary>Fills in a text box, then clicks a button.</summary>
         public static Action<Form> Type(string box, string text, string button)
         {
             return form =>
             {
                 Get<TextBox>(form, box).Text = text;
-                Get<Button>(form, button).PerformClick();
+                PressButton(form, button);
             };
         }
 
+        /// <summary>A click on a button: the focus moves to it first, as with the mouse.</summary>
+        public static void PressButton(Form form, string button)
+        {
+            Button pressed = Get<Button>(form, button);
+            form.ActiveControl = pressed;
+            pressed.PerformClick();
+        }
+
+        public static DataGridView Grid(Form designer)
+        {
+            return Get<DataGridView>(designer, "dataGridView1");
+        }
+
         /// <summary>
-        /// Adds a row to the table designer's grid as a line filled in and committed (on the
-        /// table the grid is bound to: Mono's grid commits an empty row as soon as it is entered).
+        /// A click on a cell of the table designer's grid, or with no column on the row's header;
+        /// then the grid settles.
+        /// </summary>
+        public static void ClickCell(Form designer, string column, int row)
+        {
+            DataGridView grid = Grid(designer);
+            designer.ActiveControl = grid;
+            System.Drawing.Rectangle cell = column == null ? grid.GetRowDisplayRectangle(row, false)
+                : grid.GetCellDisplayRectangle(grid.Columns[column].Index, row, false);
+            Call(grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, cell.X + 2, cell.Y + 2, 0));
+            Application.DoEvents();
+        }
+
+        /// <summary>
+        /// Types a line into the table designer's grid as a user does: a click into its new-row
+        /// line, the type into the line's cell (first: a reserved type names the column), the name
+        /// typed where the click was, the ticks. The line is left by the next click or button.
         /// </summary>
         public static void AddRow(Form designer, string type, string name = null, params string[] ticks)
         {
-            ColumnsTemplateDs.DataColumsTableDataTable rows = Get<ColumnsTemplateDs>(designer, "columnsTemplateDs").DataColumsTable;
-            ColumnsTemplateDs.DataColumsTableRow row = rows.NewDataColumsTableRow();
-            row.ColDataType = type;
+            DataGridView grid = Grid(designer);
+            ClickCell(designer, "ColName", grid.NewRowIndex);
+            DataGridViewRow row = grid.CurrentRow;
+            Field(row, "ColDataType").Value = type;
             if (name != null)
             {
-                row.ColName = name;
+                grid.BeginEdit(true);
+                grid.EditingControl.Text = name;
+                grid.EndEdit();
             }
             foreach (string tick in ticks)
             {
-                row[tick] = true;
+                Field(row, tick).Value = true;
             }
-            rows.AddDataColumsTableRow(row);
         }
 
-        public static DataRow Row(Form designer, string name)
+        /// <summary>The cell of the grid's row showing a column, by the field it shows.</summary>
+        public static DataGridViewCell Cell(Form designer, string name, string field)
         {
-            return Get<ColumnsTemplateDs>(designer, "columnsTemplateDs").DataColumsTable.Select("ColName = '" + name + "'")[0];
+            return Field(Grid(designer).Rows.Cast<DataGridViewRow>().Single(r => name.Equals(r.Cells["ColName"].Value)), field);
+        }
+
+        static DataGridViewCell Field(DataGridViewRow row, string field)
+        {
+            return row.Cells.Cast<DataGridViewCell>().Single(c => c.OwningColumn.DataPropertyName == field);
+        }
+
+        /// <summary>
+        /// Clicks the type cell of the grid's row showing a column, opens its list, picks a type
+        /// (or, with null, none) and ends the edit.
+        /// </summary>
+        public static void PickType(Form designer, string name, string type)
+        {
+            DataGridView grid = Grid(designer);
+            ClickCell(designer, "ColDataType", Cell(designer, name, "ColName").RowIndex);
+            grid.BeginEdit(false);
+            if (type != null)
+            {
+                ((ComboBox)grid.EditingControl).SelectedValue = type;
+            }
+            grid.EndEdit();
+        }
+
+        /// <summary>Clicks the header of the grid's row showing a column, then presses Delete.</summary>
+        public static void DeleteRow(Form designer, string name)
+        {
+            ClickCell(designer, null, Cell(designer, name, "ColName").RowIndex);
+            Call(Grid(designer), "OnKeyDown", new KeyEventArgs(Keys.Delete));
         }
 
         /// <summary>Runs SQL on the file, as the program's own copies do.</summary>

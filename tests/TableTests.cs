@@ -18,6 +18,8 @@ namespace AccessDBGenerator.Tests
                 Harness.AddRow(designer, "Number", "Id", "PK");
                 Harness.AddRow(designer, "Text", "Item", "Indexed");
                 Harness.AddRow(designer, "Number", "Qty");
+                // A line left without a name is dropped.
+                Harness.AddRow(designer, "Date/Time");
                 Harness.Type("txtTableName", "Orders", "btnSave")(designer);
             });
             h.Execute("INSERT INTO [Orders] ([Id], [Item], [Qty]) VALUES (1, 'Pen', 3)");
@@ -48,14 +50,14 @@ namespace AccessDBGenerator.Tests
             {
                 h.Menu("Tables", "Add New Table", designer =>
                 {
-                    Harness.AddRow(designer, "Photo");
+                    Harness.PressButton(designer, "btnAddMissingReserved");
+                    Assert.Equal(5, Harness.Grid(designer).Rows.Count);
                     Harness.AddRow(designer, "Text", "Note", "AllowNull");
-                    Harness.Get<Button>(designer, "btnAddMissingReserved").PerformClick();
                     Harness.Type("txtTableName", "Cards", "btnSave")(designer);
                 }, Ok);
 
                 Assert.Equal(new[] { "No primary key set." }, h.Messages);
-                Assert.Equal(new[] { "Photo (VarWChar)", "Note (VarWChar)", "Issue_Date (Date)", "Capture_Date (Date)", "Issue (Integer)" },
+                Assert.Equal(new[] { "Issue_Date (Date)", "Capture_Date (Date)", "Photo (VarWChar)", "Issue (Integer)", "Note (VarWChar)" },
                     h.Children("Tables/Cards"));
                 ADOX.Table cards = h.Reopened().Tables["Cards"];
                 Assert.Equal(30, cards.Columns["Photo"].DefinedSize);
@@ -72,18 +74,23 @@ namespace AccessDBGenerator.Tests
                 {
                     Harness.AddRow(designer, "Number", "A", "PK");
                     Harness.AddRow(designer, "Number", "B", "PK");
-                    Harness.Row(designer, "A")["Indexed"] = false;
-                    Assert.Equal(false, Harness.Row(designer, "B")["PK"]);
-                    Assert.Equal(true, Harness.Row(designer, "A")["Indexed"]);
+                    Harness.Cell(designer, "A", "Indexed").Value = false;
+                    Assert.Equal(false, Harness.Cell(designer, "B", "PK").Value);
+                    Assert.Equal(true, Harness.Cell(designer, "A", "Indexed").Value);
+                    // A line left by a key (Up) while still without a name gets through, and fails.
+                    Harness.AddRow(designer, "Text");
+                    Harness.Grid(designer).CurrentCell = Harness.Grid(designer)[1, 0];
+                    Assert.Equal(3, Harness.Grid(designer).Rows.Count);
                     Harness.Type("txtTableName", " ", "btnSave")(designer);
                     Harness.Type("txtTableName", "Orders", "btnSave")(designer);
                     Harness.Get<Button>(designer, "btnCancel").PerformClick();
-                }, Ok, Ok, Ok, Ok);
+                }, Ok, Ok, Ok, Ok, Ok);
 
                 Assert.Equal(new[]
                 {
                     "Multiple primary keys are not allowed.",
                     "Couldn't change value for column Indexed.\r\nFailed with error: \r\nCannot change 'Indexed' value for PrimaryKey field.",
+                    "Couldn't create new column.\r\nFailed with error: \r\nA column must have a name.",
                     "Please specify the valid table name.",
                     "Table with name 'Orders' already exists. Specify new Table Name."
                 }, h.Messages);
@@ -103,18 +110,22 @@ namespace AccessDBGenerator.Tests
             {
                 h.Menu("Tables/Orders", "Edit Table", designer =>
                 {
-                    Assert.Equal(true, Harness.Row(designer, "Id")["PK"]);
-                    Assert.Equal(true, Harness.Row(designer, "Item")["Indexed"]);
-                    Harness.Row(designer, "Item")["ColName"] = "Product";
-                    Harness.Row(designer, "Product")["ColDataSize"] = 40;
-                    Harness.Row(designer, "Qty")["ColDataType"] = "Issue";
-                    Harness.Row(designer, "Issue")["AllowNull"] = true;
-                    Harness.Row(designer, "Id").Delete();
-                    Harness.Get<Button>(designer, "btnSave").PerformClick();
+                    Assert.Equal(4, Harness.Grid(designer).Rows.Count);
+                    Assert.Equal(true, Harness.Cell(designer, "Id", "PK").Value);
+                    Assert.Equal(true, Harness.Cell(designer, "Item", "Indexed").Value);
+                    Harness.Cell(designer, "Item", "ColName").Value = "Product";
+                    Harness.Cell(designer, "Product", "ColDataSize").Value = 40;
+                    Harness.PickType(designer, "Qty", "Issue");
+                    Harness.PickType(designer, "Product", null);
+                    Harness.Cell(designer, "Issue", "AllowNull").Value = true;
+                    Harness.AddRow(designer, "Text", "Notes");
+                    Harness.DeleteRow(designer, "Id");
+                    Assert.Equal(4, Harness.Grid(designer).Rows.Count);
+                    Harness.PressButton(designer, "btnSave");
                 }, Ok);
 
                 Assert.Equal(new[] { "No primary key set." }, h.Messages);
-                Assert.Equal(new[] { "Product (VarWChar)", "Issue (Integer)" }, h.Children("Tables/Orders"));
+                Assert.Equal(new[] { "Product (VarWChar)", "Issue (Integer)", "Notes (VarWChar)" }, h.Children("Tables/Orders"));
                 ADOX.Catalog reopened = h.Reopened();
                 Assert.Equal(new[] { "Orders" }, UserTables(reopened));
                 ADOX.Table orders = reopened.Tables["Orders"];
@@ -133,8 +144,8 @@ namespace AccessDBGenerator.Tests
             {
                 h.Menu("Tables/Orders", "Edit Table", designer =>
                 {
-                    Harness.Row(designer, "Qty").Delete();
-                    Harness.Get<Button>(designer, "btnCancel").PerformClick();
+                    Harness.DeleteRow(designer, "Qty");
+                    Harness.PressButton(designer, "btnCancel");
                 });
 
                 Assert.Equal(new[] { "Orders" }, UserTables(h.Reopened()));
