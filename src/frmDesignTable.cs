@@ -976,7 +976,7 @@ namespace AccessDBGenerator
             dataGridView1.AllowUserToAddRows = true;
         }
 
-        #region new-row line under Mono
+        #region the grid under Mono
 
         /// <summary>
         /// The line being typed into the new-row line: an AddNew row of the grid's view, still
@@ -995,16 +995,12 @@ namespace AccessDBGenerator
         /// </summary>
         private void EndNewRowOnMono()
         {
-            if (NewRowView() == null)
-            {
-                return;
-            }
-            dataGridView1.EndEdit();
             DataRowView row = NewRowView();
             if (row == null)
             {
                 return;
             }
+            dataGridView1.EndEdit();
             if (string.IsNullOrEmpty(row["ColName"].ToString().Trim()))
             {
                 dataColumsTableBindingSource.CancelEdit();
@@ -1045,14 +1041,10 @@ namespace AccessDBGenerator
         /// </summary>
         private void dataGridView1_MouseDownOnMono(object sender, MouseEventArgs e)
         {
-            DataRowView row = NewRowView();
-            if (row != null)
+            DataGridView.HitTestInfo hit = dataGridView1.HitTest(e.X, e.Y);
+            if (hit.RowIndex >= 0 && hit.RowIndex < dataColumsTableBindingSource.Count - 1)
             {
-                DataGridView.HitTestInfo hit = dataGridView1.HitTest(e.X, e.Y);
-                if (hit.RowIndex >= 0 && hit.RowIndex < dataColumsTableBindingSource.Count - 1)
-                {
-                    EndNewRowOnMono();
-                }
+                EndNewRowOnMono();
             }
         }
 
@@ -1074,6 +1066,9 @@ namespace AccessDBGenerator
             }
         }
 
+        /// <summary>
+        /// Notes for DataColumsTable_ColumnChanged whether the value written is the one there.
+        /// </summary>
         private void DataColumsTable_ColumnChangingOnMono(object sender, DataColumnChangeEventArgs e)
         {
             sameValueOnMono = Equals(e.Row[e.Column], e.ProposedValue);
