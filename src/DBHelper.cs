@@ -30,14 +30,14 @@ namespace AccessDBGenerator
         }
 
         /// <summary>
-        /// Only a ".accdb" extension, matched case-sensitively, selects ACE; every other path,
-        /// including ".ACCDB", opens with Jet 4.0 as engine type 5.
+        /// Only a ".accdb" extension, in any case, selects ACE; every other path opens with Jet 4.0
+        /// as engine type 5.
         /// </summary>
         public static String GetConnectionString(String filePath)
         {
             String connString;
             String extension = System.IO.Path.GetExtension(filePath);
-            if (extension == (".accdb"))
+            if (extension.Equals(".accdb", StringComparison.OrdinalIgnoreCase))
             {
                 String fileConString = "Provider=Microsoft.ACE.OLEDB.12.0;Data Source={0};";
                 connString = string.Format(fileConString, filePath);
@@ -121,6 +121,7 @@ namespace AccessDBGenerator
                 if (fieldsSorted == null)
                 {
                     MessageBox.Show(sender, "Table copy failed.\r\n" + exceptionMsg, "Table Copy", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    currentCatalog.Tables.Delete(copyTable.Name);
                     return false;
                 }
 
@@ -201,10 +202,14 @@ namespace AccessDBGenerator
                     {
                         if (curKey.Columns.Count > 0)
                         {
-                            // Only the first column of the primary key is copied, so a composite
-                            // key becomes a single-column key on the copy; the loop stops at the
-                            // first primary key found.
+                            // The key is made with its first column and the others are appended to
+                            // it, so a composite key stays composite; the loop stops at the first
+                            // primary key found.
                             copyTable.Keys.Append(curKey.Name, KeyTypeEnum.adKeyPrimary, curKey.Columns[0].Name, "", "");
+                            for (int k = 1; k < curKey.Columns.Count; k++)
+                            {
+                                copyTable.Keys[curKey.Name].Columns.Append(curKey.Columns[k].Name, copyTable.Columns[curKey.Columns[k].Name].Type, copyTable.Columns[curKey.Columns[k].Name].DefinedSize);
+                            }
                         }
                         break;
                     }
@@ -222,11 +227,13 @@ namespace AccessDBGenerator
                             // changed column follows its new type.
                             copyIndex.Columns.Append(column.Name, copyTable.Columns[column.Name].Type, copyTable.Columns[column.Name].DefinedSize);
                             copyIndex.IndexNulls = AllowNullsEnum.adIndexNullsIgnore;
-                            // Each copied index is renamed after its last column and made
-                            // non-unique, ignoring nulls, whatever the original settings were.
-                            copyIndex.Name = column.Name + "_IDX";
+                            // A one-column index is named after its column plus "_IDX", as the
+                            // designer names and finds indexes; one of several columns keeps its
+                            // own name, so two indexes ending on one column do not clash. Each
+                            // keeps its uniqueness and ignores nulls, whatever the original did.
+                            copyIndex.Name = index.Columns.Count > 1 ? index.Name : column.Name + "_IDX";
                             copyIndex.PrimaryKey = false;
-                            copyIndex.Unique = false;
+                            copyIndex.Unique = index.Unique;
                         }
                         copyTable.Indexes.Append(copyIndex, null);
                     }

@@ -114,6 +114,8 @@ namespace AccessDBGenerator
                 {
                     if (e.Node.Tag is ADOX.View)
                         txtProperties.Text = ((ADODB.Command)((ADOX.View)e.Node.Tag).Command).CommandText;
+                    else
+                        txtProperties.Text = string.Empty;
                 }
                 else
                 {
@@ -136,6 +138,7 @@ namespace AccessDBGenerator
             {
                 LoadData();
             }
+            frm.Dispose();
         }
 
         private void editColumnToolStripMenuItem_Click(object sender, EventArgs e)
@@ -149,6 +152,7 @@ namespace AccessDBGenerator
             {
                 LoadData();
             }
+            frm.Dispose();
         }
 
         private void addNewTableToolStripMenuItem_Click(object sender, EventArgs e)
@@ -170,6 +174,7 @@ namespace AccessDBGenerator
                 catch (Exception ex)
                 {
                     MessageBox.Show(this, "Table creation failed.\r\n" + ex.Message, "Table Create", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
                 }
 
                 frm.TableName = "";
@@ -227,6 +232,7 @@ namespace AccessDBGenerator
             {
                 LoadData();
             }
+            frm.Dispose();
         }
 
         private void editViewToolStripMenuItem_Click(object sender, EventArgs e)
@@ -377,6 +383,7 @@ namespace AccessDBGenerator
                     }
                 }
             }
+            frm.Dispose();
         }
 
         private void copyTableToolStripMenuItem_Click(object sender, EventArgs e)
@@ -398,6 +405,7 @@ namespace AccessDBGenerator
                     }
                 }
             }
+            frm.Dispose();
         }
 
         /// <summary>
@@ -498,6 +506,7 @@ namespace AccessDBGenerator
                 if (columnsList == null)
                 {
                     MessageBox.Show(this, "Table copy failed.\r\n" + exceptionMessage, "Table Copy", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    currentCatalog.Tables.Delete(tbl.Name);
                     return false;
                 }
 
@@ -532,8 +541,8 @@ namespace AccessDBGenerator
                     col.Properties["Jet OLEDB:Column Validation Rule"].Value = validationRule;
                 }
 
-                // Only the first primary key found is used, and only its first column is carried
-                // over. The loop stops at that key.
+                // Only the first primary key found is used, with all its columns: the key is made
+                // with the first and the others are appended to it. The loop stops at that key.
                 foreach (ADOX.Key key in currentTable.Keys)
                 {
 
@@ -542,6 +551,10 @@ namespace AccessDBGenerator
                         if (key.Columns.Count > 0)
                         {
                             tbl.Keys.Append(key.Name, KeyTypeEnum.adKeyPrimary, key.Columns[0].Name, "", "");
+                            for (int i = 1; i < key.Columns.Count; i++)
+                            {
+                                tbl.Keys[key.Name].Columns.Append(key.Columns[i].Name, tbl.Columns[key.Columns[i].Name].Type, tbl.Columns[key.Columns[i].Name].DefinedSize);
+                            }
                         }
                         break;
                     }
@@ -549,8 +562,10 @@ namespace AccessDBGenerator
 
                 foreach (ADOX.Index oldColumnIndex in currentTable.Indexes)
                 {
-                    // Every non-primary index becomes a non-unique index that ignores nulls. Its
-                    // name is the last indexed column plus "_IDX", so "CustID" gives "CustID_IDX".
+                    // Every non-primary index keeps its uniqueness and ignores nulls. A one-column
+                    // index is named after its column plus "_IDX", so "CustID" gives "CustID_IDX";
+                    // one of several columns keeps its own name, so two ending on one column do
+                    // not clash.
                     if (oldColumnIndex.PrimaryKey != true)
                     {
                         Index newColumnIndex = new Index();
@@ -559,9 +574,9 @@ namespace AccessDBGenerator
                         {
                             newColumnIndex.Columns.Append(indName.Name, tbl.Columns[indName.Name].Type, tbl.Columns[indName.Name].DefinedSize);
                             newColumnIndex.IndexNulls = AllowNullsEnum.adIndexNullsIgnore;
-                            newColumnIndex.Name = indName.Name + "_IDX";
+                            newColumnIndex.Name = oldColumnIndex.Columns.Count > 1 ? oldColumnIndex.Name : indName.Name + "_IDX";
                             newColumnIndex.PrimaryKey = false;
-                            newColumnIndex.Unique = false;
+                            newColumnIndex.Unique = oldColumnIndex.Unique;
                         }
                         tbl.Indexes.Append(newColumnIndex, null);
                     }

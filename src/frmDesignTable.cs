@@ -213,6 +213,7 @@ namespace AccessDBGenerator
             {
                 #region create new column
 
+                bool appended = false;
                 try
                 {
                     bool autoIncrement = false;
@@ -232,6 +233,7 @@ namespace AccessDBGenerator
                     newColumn.Properties["Nullable"].Value = e.Row.AllowNull == false;
 
                     CurrentTable.Columns.Append(newColumn, newColumn.Type, newColumn.DefinedSize);
+                    appended = true;
 
                     //!!!important: colunm changes only after appending to the table
                     if (string.IsNullOrEmpty(e.Row.DefaultValue.Trim()) == false)
@@ -281,7 +283,12 @@ namespace AccessDBGenerator
                     MessageBox.Show(this, "Couldn't create new column.\r\nFailed with error: \r\n" + ex.Message,
                         "edit", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     // If the column could not be created, the row is rolled back rather than left
-                    // showing a column that does not exist.
+                    // showing a column that does not exist, and a column already appended is
+                    // removed again.
+                    if (appended)
+                    {
+                        CurrentTable.Columns.Delete(e.Row.ColName);
+                    }
                     e.Row.RejectChanges();
                 }
 
@@ -402,11 +409,15 @@ namespace AccessDBGenerator
                                 try
                                 {
                                     // Removing the key when none exists raises an error that is
-                                    // ignored, so unchecking always leaves no primary key.
+                                    // ignored; any other failure goes to the catch below.
                                     CurrentTable.Keys.Delete("PrimaryKey");
                                 }
                                 catch
                                 {
+                                    if (IsPrimaryKeySet())
+                                    {
+                                        throw;
+                                    }
                                 }
                             }
                             break;
@@ -648,7 +659,7 @@ namespace AccessDBGenerator
             bool returnSuccess = true;
             if (Convert.ToBoolean(e.Row["PK"]) == false)
             {
-                indexInNewRowSet = true;
+                indexInNewRowSet = Convert.ToBoolean(e.Row["Indexed"]);
             }
             else
             {

@@ -129,6 +129,12 @@ namespace ADOX
                     }
                     Connection.Execute(String.Format("CREATE {0}INDEX {1} ON {2} ({3})", index.Unique ? "UNIQUE " : "",
                         Quote(tableName + "|" + index.Name), Quote(tableName), String.Join(", ", columns)));
+                    // As in Jet, a primary key column holds no nulls.
+                    if (index.PrimaryKey && Convert.ToInt64(Connection.Command(String.Format("SELECT COUNT(*) FROM {0} WHERE {1} IS NULL",
+                        Quote(tableName), String.Join(" IS NULL OR ", columns))).ExecuteScalar()) > 0)
+                    {
+                        throw new InvalidOperationException("A primary key column cannot hold nulls.");
+                    }
                 }
                 transaction.Commit();
             }

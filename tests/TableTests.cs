@@ -172,6 +172,91 @@ namespace AccessDBGenerator.Tests
             }
         }
 
+        /// <summary>
+        /// Lines (OrderId, LineNo, Item, Qty) keyed on OrderId and LineNo, with a unique index on
+        /// Item and an index on Qty and Item, and two rows of one order.
+        /// </summary>
+        static Harness WithLines()
+        {
+            Harness h = new Harness();
+            ADOX.Table lines = h.AppendTable("Lines");
+            foreach (string name in new[] { "OrderId", "LineNo", "Qty" })
+            {
+                lines.Columns.Append(name, ADOX.DataTypeEnum.adInteger, 0);
+            }
+            lines.Columns.Append("Item", ADOX.DataTypeEnum.adVarWChar, 20);
+            lines.Keys.Append("PrimaryKey", ADOX.KeyTypeEnum.adKeyPrimary, "OrderId", "", "");
+            lines.Keys["PrimaryKey"].Columns.Append("LineNo", ADOX.DataTypeEnum.adInteger, 0);
+            ADOX.Index byItem = new ADOX.Index { Name = "ByItem", Unique = true };
+            byItem.Columns.Append("Item", ADOX.DataTypeEnum.adVarWChar, 20);
+            lines.Indexes.Append(byItem, null);
+            ADOX.Index byQtyItem = new ADOX.Index { Name = "ByQtyItem" };
+            byQtyItem.Columns.Append("Qty", ADOX.DataTypeEnum.adInteger, 0);
+            byQtyItem.Columns.Append("Item", ADOX.DataTypeEnum.adVarWChar, 20);
+            lines.Indexes.Append(byQtyItem, null);
+            h.Execute("INSERT INTO [Lines] VALUES (1, 1, 3, 'Pen'), (1, 2, 5, 'Ink')");
+            h.Load(false);
+            return h;
+        }
+
+        static void AssertKeyIndexesAndRows(Harness h, string name)
+        {
+            ADOX.Table table = h.Reopened().Tables[name];
+            Assert.Equal(new[] { "OrderId", "LineNo" }, table.Keys["PrimaryKey"].Columns.Cast<ADOX.Column>().Select(c => c.Name));
+            Assert.Equal(new[] { "ByQtyItem:Qty,Item:False", "Item_IDX:Item:True" }, table.Indexes.Cast<ADOX.Index>().Where(i => !i.PrimaryKey)
+                .Select(i => i.Name + ":" + string.Join(",", i.Columns.Cast<ADOX.Column>().Select(c => c.Name)) + ":" + i.Unique).OrderBy(i => i));
+            Assert.Equal(2, h.Data(name).Rows.Count);
+        }
+
+        [Fact]
+        public void CopyAndEditTableKeepACompositeKeyAUniqueIndexAndAnIndexOfSeveralColumns()
+        {
+            using (Harness h = WithLines())
+            {
+                h.Menu("Tables/Lines", "Copy Table", Harness.Type("txtNewName", "Archive", "btnOK"));
+                h.Menu("Tables/Lines", "Edit Table", designer =>
+                {
+                    Harness.Cell(designer, "Item", "ColDataSize").Value = 40;
+                    Harness.PressButton(designer, "btnSave");
+                });
+
+                Assert.Empty(h.Messages);
+                AssertKeyIndexesAndRows(h, "Archive");
+                AssertKeyIndexesAndRows(h, "Lines");
+                Assert.Equal(40, h.Reopened().Tables["Lines"].Columns["Item"].DefinedSize);
+            }
+        }
+
+        [Fact]
+        public void EditTableRemovesANewColumnWhoseKeyFails()
+        {
+            using (Harness h = WithLines())
+            {
+                h.Menu("Tables/Lines", "Edit Table", designer =>
+                {
+                    Harness.DeleteRow(designer, "OrderId");
+                    Harness.AddRow(designer, "Number", "Code", "PK");
+                    Harness.PressButton(designer, "btnSave");
+                }, Ok, Ok);
+
+                Assert.StartsWith("Couldn't create new column.", h.Messages[0]);
+                Assert.Equal(new[] { "LineNo", "Qty", "Item" }, h.Reopened().Tables["Lines"].Columns.Cast<ADOX.Column>().Select(c => c.Name));
+            }
+        }
+
+        [Fact]
+        public void AddNewTableStopsWhenTheTableCannotBeMade()
+        {
+            using (Harness h = new Harness())
+            {
+                h.Catalog.Views.Append("Temp0", new ADODB.Command { CommandText = "SELECT 1" });
+                h.Menu("Tables", "Add New Table", Ok);
+
+                Assert.StartsWith("Table creation failed.", h.Messages.Single());
+                Assert.Empty(h.Reopened().Tables.Cast<ADOX.Table>().Where(t => t.Type == "TABLE"));
+            }
+        }
+
         [Fact]
         public void RenameTableKeepsItsRowsAndRefusesATakenName()
         {
