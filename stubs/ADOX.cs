@@ -3,8 +3,9 @@
 // SQLite file. Each table's columns (with type, size, Nullable, AutoIncrement, Default, validation
 // rule and Seed), its primary key and its indexes are kept in the tables adox_columns and
 // adox_indexes; every change to them builds the SQLite table anew from them and copies its rows, so
-// the data keeps the column types, NOT NULL, defaults and unique keys. A table with no columns yet
-// holds one placeholder column named "~". Index names belong to their table, as in Jet.
+// the data keeps the column types, NOT NULL, defaults and unique keys; a primary key holds no nulls.
+// A table with no columns yet holds one placeholder column named "~". Index names belong to their
+// table, as in Jet.
 using System;
 using System.Collections;
 using System.Collections.Generic;
