@@ -513,6 +513,11 @@ namespace AccessDBGenerator
                                 }
                                 visualyChangingRowElement = false;
                             }
+                            else
+                            {
+                                // The copy failed, so the row shows the column as it still is.
+                                e.Row.RejectChanges();
+                            }
                             break;
                         case "DefaultValue":
                             changingCol.Properties["Default"].Value = e.Row["DefaultValue"].ToString().Trim();
@@ -531,6 +536,10 @@ namespace AccessDBGenerator
                             {
                                 DBHelper.ReplaceTable(CurrentCatalog, ref currentTable, tempName);
                             }
+                            else
+                            {
+                                e.Row.RejectChanges();
+                            }
                             break;
                         case "AllowNull":
                             tempName = DBHelper.GenerateTempTableName(CurrentCatalog, CurrentTable.Name);
@@ -539,6 +548,10 @@ namespace AccessDBGenerator
                                 changingCol.Type, Convert.ToBoolean(e.Row["AllowNull"]) == false, Convert.ToBoolean(changingCol.Properties["AutoIncrement"].Value)))
                             {
                                 DBHelper.ReplaceTable(CurrentCatalog, ref currentTable, tempName);
+                            }
+                            else
+                            {
+                                e.Row.RejectChanges();
                             }
                             dataGridView1.Invalidate();
                             break;

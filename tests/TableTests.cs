@@ -138,6 +138,24 @@ namespace AccessDBGenerator.Tests
         }
 
         [Fact]
+        public void EditTableShowsTheColumnAsItWasWhenItsCopyFails()
+        {
+            using (Harness h = WithOrders())
+            {
+                h.Execute("INSERT INTO [Orders] ([Id], [Item]) VALUES (3, 'Cap')");
+                h.Menu("Tables/Orders", "Edit Table", designer =>
+                {
+                    Harness.Cell(designer, "Qty", "AllowNull").Value = true;
+                    Assert.Equal(false, Harness.Cell(designer, "Qty", "AllowNull").Value);
+                    Harness.PressButton(designer, "btnSave");
+                }, Ok);
+
+                Assert.StartsWith("Table copying failed.", h.Messages.Single());
+                Assert.Equal(true, h.Reopened().Tables["Orders"].Columns["Qty"].Properties["Nullable"].Value);
+            }
+        }
+
+        [Fact]
         public void EditTableCancelDropsTheCopy()
         {
             using (Harness h = WithOrders())
