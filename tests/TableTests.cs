@@ -271,7 +271,7 @@ namespace AccessDBGenerator.Tests
                 h.Menu("Tables", "Add New Table", Ok);
 
                 Assert.StartsWith("Table creation failed.", h.Messages.Single());
-                Assert.Empty(h.Reopened().Tables.Cast<ADOX.Table>().Where(t => t.Type == "TABLE"));
+                Assert.Empty(UserTables(h.Reopened()));
             }
         }
 
